@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback that receives an Achievement.
+/// </summary>
+public delegate void AchievementDelegate(Achievement achievement);
