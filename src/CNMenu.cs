@@ -85,4 +85,19 @@ public abstract partial class CNMenu : MonoBehaviour
 	{
 		GotoMenu(CNMenu.rootMenu);
 	}
+
+    /// <summary>
+    /// Plays this menu's out animation; when it ends, this menu is hidden and the target is shown,
+    /// entered and played in.
+    /// </summary>
+    protected void GotoMenu(CNMenu menu)
+    {
+        PlayOutAnimation(() =>
+        {
+            this.DeactiveGameObject();
+            menu.gameObject.SetActive(true);
+            menu.Enter();
+            menu.PlayInAnimation();
+        });
+    }
 }

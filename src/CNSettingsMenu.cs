@@ -64,7 +64,7 @@ public class CNSettingsMenu : CNMenu, UILanguageChangedListener
         SaveBehaviour.instance.Reset();
         Game.GetInstance().sessionBestScore = 0;
 
-        DeactiveGameObject();
+        this.DeactiveGameObject();
 
         CNMenu.rootMenu.gameObject.SetActive(true);
         CNMenu.rootMenu.PlayAnimation(CNMenu.IDLE_ANIMATION);

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// timeOut is true when the load did not finish in time.
+/// </summary>
 public delegate void UrlLoadedHandler(WWW www, bool timeOut);
 
 public class ResourceLoader : MonoBehaviour
