@@ -144,6 +144,8 @@ public static class Program
             Console.WriteLine("no button or toggle at " + path);
         else if (!go.activeInHierarchy)
             Console.WriteLine(path + " is not active");
+        else if (!Drawn(go))
+            Console.WriteLine(path + " is not on screen");
         else if (button != null && (!button.interactable || !button.enabled))
             Console.WriteLine(path + " is not interactable");
         else if (raycaster != null && !raycaster.enabled)
@@ -181,15 +183,26 @@ public static class Program
                 Console.WriteLine("falling: " + item.name + " column " + item.column + " height " + item.transform.position.y.ToString("0.0"));
     }
 
+    /// <summary>False under a disabled canvas or an animator whose state leaves it off screen.</summary>
+    static bool Drawn(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            Animator animator = t.GetComponent<Animator>();
+            Canvas canvas = t.GetComponent<Canvas>();
+            if ((animator != null && animator.state != null && hiddenStates.Contains(animator.state)) || (canvas != null && !canvas.enabled))
+                return false;
+        }
+        return true;
+    }
+
     static void Draw(GameObject go, string path)
     {
         Animator animator = go.GetComponent<Animator>();
         if (animator != null && animator.state != null)
-        {
             Console.WriteLine("animator " + path + ": " + animator.state);
-            if (hiddenStates.Contains(animator.state))
-                return;
-        }
+        if (!Drawn(go))
+            return;
         Text text = go.GetComponent<Text>();
         if (text != null && text.enabled && text.text.Length > 0)
             Console.WriteLine("text " + path + ": " + text.text.Replace("\n", " / "));

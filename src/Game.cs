@@ -468,9 +468,20 @@ public class Game : MonoBehaviour
             Score.SetBest(currentScore);
         }
     }
+    /// <summary>
+    /// Recipes unlocked during the round are listed first; RecipesUnlockAccepted then opens the
+    /// lose popup.
+    /// </summary>
     void HandleItemExplosionEnd()
     {
-        losePopup.Enter();
+        if (RecipeBook.Instance.justUnlocked.Count > 0)
+        {
+            recipeUnlockPopup.EnterNewUnlocks();
+        }
+        else
+        {
+            losePopup.Enter();
+        }
     }
 
     public void RecipesUnlockAccepted()
