@@ -63,6 +63,7 @@ public class SoundManager : MonoBehaviour {
             if (music.isPlaying)
                 music.Stop();
             music.SetEvent(clip);
+            lastMusicId = musicEventId;
             // While muted the clip is still assigned, so Unmute can start it later with Play.
             if (!mute)
                 music.Play();

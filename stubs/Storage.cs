@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -75,7 +77,9 @@ namespace UnityEngine
                     array.SetValue(FromJson(item, type.GetElementType()), i++);
                 return array;
             }
-            object value = Activator.CreateInstance(type, true);
+            // As the engine's serializer, a class without a parameterless constructor is made without one.
+            object value = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
             foreach (JsonProperty p in e.EnumerateObject())
             {
                 var field = type.GetField(p.Name);
