@@ -84,7 +84,9 @@ public class JobTests
         Assert.Contains("text HUD/score: 0", screens[2]);
         Assert.Contains("falling: ", screens[2]);
         Assert.Contains("animator MainMenu: MainMenuIn", screens[3]);
-        Assert.Contains("\"BS\":" + total, File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")));
+        string saved = File.ReadAllText(Path.Combine(data, "PlayerPrefs.json"));
+        Assert.Contains("\"BS\":" + total, saved);
+        Assert.Contains("\"BHS\":" + Regex.Match(screens[1], "Burgers x(\\d+)").Groups[1].Value, saved);
     }
 
     [Fact]

@@ -139,6 +139,19 @@ public class MenuRuleTests
     }
 
     [Fact]
+    public void Sending_the_app_to_the_background_pauses_a_running_round()
+    {
+        scene.NewRound();
+        scene.Game.GetSpawner().enabled = true;
+        Player.Call(scene.Game, "OnApplicationPause", true);
+        Assert.True(scene.Game.IsPaused);
+        Assert.True(InputHandler.Instance.pausePopup.gameObject.activeSelf);
+        InputHandler.Instance.pausePopup.Resume();
+        SceneFixture.Frames(60);
+        Assert.False(scene.Game.IsPaused);
+    }
+
+    [Fact]
     public void The_next_unlock_is_the_locked_recipe_with_the_lowest_unlock_score()
     {
         scene.UseRecipes("brown_burger,none,0,150,AND,0,Patty,Cheese\nsweet_burger,none,900,50,AND,0,Cheese\n"
