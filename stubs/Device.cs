@@ -23,7 +23,7 @@ namespace UnityEngine
 
     public enum KeyCode { A, D, P, S, Escape, Return, LeftArrow, RightArrow }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended }
 
     public struct Touch
     {
@@ -84,7 +84,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogFormat(string format, params object[] args) { Console.WriteLine(string.Format(CultureInfo.InvariantCulture, format, args)); }
     }

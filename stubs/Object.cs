@@ -41,11 +41,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
@@ -302,9 +297,7 @@ namespace UnityEngine
 
     public class Coroutine { }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
 

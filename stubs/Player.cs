@@ -26,8 +26,6 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit; the host stops after the frame.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        public static int FrameCount { get; private set; }
-
         internal static void Register(GameObject go)
         {
             objects.Add(go);
@@ -76,7 +74,6 @@ namespace UnityEngine
         /// <summary>One frame of 1/60 s.</summary>
         public static void Frame()
         {
-            FrameCount++;
             Time.time += Time.deltaTime;
 
             foreach (Rigidbody2D body in All<Rigidbody2D>())
