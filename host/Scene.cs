@@ -60,10 +60,12 @@ public static class Scene
         return card;
     }
 
-    static void Arrows(Transform parent, RecipeCard card)
+    static Button[] Arrows(Transform parent, RecipeCard card)
     {
-        Btn(parent, "btn_left", () => card.ChangeRecipe(-1)).gameObject.AddComponent<Image>();
-        Btn(parent, "btn_right", () => card.ChangeRecipe(1)).gameObject.AddComponent<Image>();
+        Button left = Btn(parent, "btn_left", () => card.ChangeRecipe(-1)), right = Btn(parent, "btn_right", () => card.ChangeRecipe(1));
+        left.gameObject.AddComponent<Image>();
+        right.gameObject.AddComponent<Image>();
+        return new[] { left, right };
     }
 
     public static void Build()
@@ -198,8 +200,8 @@ public static class Scene
         Transform unlockContainer = Child(Child(unlockObject.transform, "recipes_container").transform, "recipes_container").transform;
         RecipeCard unlockCard = Card(unlockContainer);
         Label(unlockContainer, "recipes_title");
-        unlock.buttons = new[] { Btn(unlockObject.transform, "btn_play", unlock.HandlePlayButton) };
-        Arrows(unlockObject.transform, unlockCard);
+        Button[] arrows = Arrows(unlockObject.transform, unlockCard);
+        unlock.buttons = new[] { Btn(unlockObject.transform, "btn_play", unlock.HandlePlayButton), arrows[0], arrows[1] };
 
         GameObject menuObject = Root(GameObjectName.MAIN_MENU);
         MainMenu menu = menuObject.AddComponent<MainMenu>();

@@ -16,14 +16,14 @@ public class CNCreditsMenu : CNMenu, UILanguageChangedListener
 	}
 
     /// <summary>
-    /// Plays idle first so the scroll animation starts from the top each time the credits are
-    /// entered.
+    /// Plays idle, then the scroll from its first frame, so the credits start from the top each time
+    /// they are entered.
     /// </summary>
     override public void Enter()
     {
         SetBackHandler(BackToRootMenu);
         creditsAnimator.Play("cnmenu_credits_idle");
-        creditsAnimator.Play("cnmenu_credits_scroll");
+        creditsAnimator.Play("cnmenu_credits_scroll", -1, 0f);
     }
 
 	public void ChangeLanguage(Font newFont) {}

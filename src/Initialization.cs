@@ -102,7 +102,7 @@ public class Initialization: MonoBehaviour {
 	/// </summary>
 	public void HandlePatternGeneratorFileLoad(WWW www, ParserDelegate parserMethod, TextAsset defaultConfig, bool timeOut) {
 		string text = string.Empty;
-		if (!timeOut && www.error == null && !www.text.Contains("<!DOCTYPE HTML>")) {
+		if (!timeOut && www.error == null && www.text.IndexOf("<!DOCTYPE HTML>", StringComparison.OrdinalIgnoreCase) < 0) {
 			WWWFileMethods.CacheText(www);
 			text = www.text;
 		}

@@ -98,7 +98,7 @@ public class InputHandler
 					}
 				}
 			} else {
-				Touch touch = Input.GetTouch (swipeTouchId);
+				Touch touch = System.Array.Find (Input.touches, t => t.fingerId == swipeTouchId);
 				
 				if (touch.phase == TouchPhase.Ended) {
 					float swipeDistanceX = touch.position.x - swipeStartX;

@@ -58,7 +58,7 @@ public static class MelberexLocale
 	/// </summary>
 	static void HandleLocaleLoad(WWW www, bool timeOut) {
 		string text = string.Empty;
-		if (!timeOut && www.error == null && !www.text.Contains("<!DOCTYPE HTML>")) {
+		if (!timeOut && www.error == null && www.text.IndexOf("<!DOCTYPE HTML>", StringComparison.OrdinalIgnoreCase) < 0) {
 			WWWFileMethods.CacheText(www);
             text = www.text;
 		}

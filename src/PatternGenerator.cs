@@ -57,12 +57,14 @@ public class PatternGenerator {
 	
 	private List<ItemLines> ParsePatternItemLines (string[] patternlines, ref int patternIndex) {
 		// Each row's first field is a wait after the previous row, stored as a running total.
-		// Waits 0, 0.5, 0.5 become times 0, 0.5, 1.0.
+		// Waits 0, 0.5, 0.5 become times 0, 0.5, 1.0. Empty lines are skipped.
 		float totalTime = 0;
 		List <ItemLines> lines = new List<ItemLines>();
 		
 		while (patternIndex >= 2 && !(patternlines[patternIndex].StartsWith (PATTERN_START_TOKEN))) {
-			lines.Add (ParseItemLine (patternlines[patternIndex], ref totalTime));
+			if (patternlines[patternIndex].Trim ().Length != 0) {
+				lines.Add (ParseItemLine (patternlines[patternIndex], ref totalTime));
+			}
 			--patternIndex;
 		}
 		

@@ -70,7 +70,8 @@ public class RecipesUnlock : AnimatedPopup, UILanguageChangedListener
 		recipeCard.Enter(newList);
 
 		// With exactly one recipe, only buttons whose name contains "play" stay active, and the
-		// left/right arrow images are hidden. With zero or several, the arrows are shown.
+		// left/right arrow images are hidden. With zero or several, every button and the arrows are
+		// shown again.
 		if (newList.Count == 1)
 		{
 			foreach (Button button in buttons)
@@ -83,6 +84,12 @@ public class RecipesUnlock : AnimatedPopup, UILanguageChangedListener
 			Utils.getChildByNameRecursively(transform, "btn_left").GetComponent<Image>().enabled = false;
 			Utils.getChildByNameRecursively(transform, "btn_right").GetComponent<Image>().enabled = false;
 		} else {
+			foreach (Button button in buttons)
+			{
+				button.enabled = true;
+				button.gameObject.SetActive(true);
+			}
+			
 			Utils.getChildByNameRecursively(transform, "btn_left").GetComponent<Image>().enabled = true;
 			Utils.getChildByNameRecursively(transform, "btn_right").GetComponent<Image>().enabled = true;
 		}

@@ -100,14 +100,17 @@ public class ResourceLoader : MonoBehaviour
 
     void Update()
     {
-        foreach (LoadingResource loadingResource in wwws)
+        // Walked by node, so a handler may Load or CancelLoad; a cancelled current node ends the
+        // walk and the rest wait for the next frame.
+        for (LinkedListNode<LoadingResource> node = wwws.First; node != null; node = node.Next)
         {
+            LoadingResource loadingResource = node.Value;
             loadingResource.Update();
 
             if (loadingResource.completed)
             {
                 // The handler runs on the frame the download finishes or times out. Removal is
-                // deferred because the list cannot change while it is being enumerated.
+                // deferred to after the walk.
                 loadingResource.handler(loadingResource.www, loadingResource.TimeOut);
                 wwwsToRemove.Add(loadingResource);
             }

@@ -31,8 +31,12 @@ public class Sound {
     static Dictionary<int,SoundEvent> soundEvents = new Dictionary<int, SoundEvent>();
     static List<SoundClip> soundClips = new List<SoundClip>();
 
+    /// <summary>
+    /// The table is read once; a later call, from a reloaded scene or another component, keeps it.
+    /// </summary>
     public static void Init() {
-        ReadFile();
+        if (soundEvents.Count == 0)
+            ReadFile();
     }
 
     static void ReadFile() {

@@ -176,8 +176,13 @@ public class SoundManager : MonoBehaviour {
         music.Stop();
         foreach (var busyAudio in busyAudios) {
             busyAudio.source.Stop();
+            Destroy(busyAudio.source);
         }
-        // Both pools are dropped, so after unmuting new sources are created on demand.
+        foreach (var idleAudio in idleAudios) {
+            Destroy(idleAudio);
+        }
+        // Both pools are dropped with their sources, so after unmuting new sources are created on
+        // demand.
         busyAudios.Clear();
         idleAudios.Clear();
     }

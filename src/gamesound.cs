@@ -4,7 +4,7 @@ public class gamesound : MonoBehaviour {
     private AudioSource aS;
 
     /// <summary>
-    /// Sound.Init adds to static tables, so a second instance would throw on duplicate ids.
+    /// Sound.Init reads the static tables only once, so every instance shares them.
     /// </summary>
     void Awake() {
         Sound.Init();

@@ -59,6 +59,8 @@ namespace UnityEngine
             pending.Sort((a, b) => a.time.CompareTo(b.time));
         }
 
+        public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
+
         public void Play(int stateHash)
         {
             Play(names.TryGetValue(stateHash, out string stateName) ? stateName : stateHash.ToString());

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -42,10 +43,19 @@ public class MenuRuleTests
         File.WriteAllText(Path.Combine(server, name), "<!DOCTYPE HTML><html>a server error page</html>");
         load(Path.Combine(server, name), false);
         Assert.Equal("downloaded", parsed);
+        File.WriteAllText(Path.Combine(server, name), "<!doctype html><html>a server error page</html>");
+        load(Path.Combine(server, name), false);
+        Assert.Equal("downloaded", parsed);
         File.Delete(Path.Combine(Application.persistentDataPath, name));
         load(Path.Combine(server, "gone", name), false);
         Assert.Equal(builtIn.text, parsed);
         Object.Destroy(holder);
+
+        File.WriteAllText(Path.Combine(server, "english.txt"), "<!doctype html><html>a server error page</html>");
+        ((Dictionary<int, string>)typeof(Locale).GetField("strings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        typeof(MelberexLocale).GetMethod("HandleLocaleLoad", BindingFlags.NonPublic | BindingFlags.Static)
+            .Invoke(null, new object[] { new WWW(Path.Combine(server, "english.txt")), false });
+        Assert.Equal("New Recipes!", Locale.GetString(LocaleIds.unlocked));
     }
 
     [Fact]
@@ -63,6 +73,17 @@ public class MenuRuleTests
         Assert.Single(answers);
         SceneFixture.Frames(3);
         Assert.Equal(new[] { false, true }, answers);
+        Assert.False(loader.enabled);
+
+        answers.Clear();
+        loader.Load("https://config.example.invalid/patterns.csv", (www, timeOut) => answers.Add(timeOut));
+        loader.Load("Resources/recipes.csv", (www, timeOut) =>
+        {
+            loader.CancelLoad("https://config.example.invalid/patterns.csv");
+            loader.Load("Resources/patterns.csv", (next, late) => answers.Add(late));
+        });
+        SceneFixture.Frames(2);
+        Assert.Equal(new[] { false }, answers);
         Assert.False(loader.enabled);
         ResourceLoader.instance = sceneLoader;
         Object.Destroy(holder);
@@ -94,7 +115,7 @@ public class MenuRuleTests
     }
 
     [Fact]
-    public void Only_a_swipe_longer_than_the_threshold_browses_right_back_and_left_on()
+    public void Only_a_swipe_longer_than_the_threshold_browses_right_back_and_left_on_whatever_its_finger_id()
     {
         InputHandler input = InputHandler.Instance;
         List<int> moves = new List<int>();
@@ -107,9 +128,13 @@ public class MenuRuleTests
             Input.touches = new[] { new Touch { position = new Vector2(end, 600), phase = TouchPhase.Ended } };
             input.PausedMode();
         }
+        Input.touches = new[] { new Touch { fingerId = 2, position = new Vector2(400, 600), phase = TouchPhase.Began } };
+        input.PausedMode();
+        Input.touches = new[] { new Touch { fingerId = 2, position = new Vector2(250, 600), phase = TouchPhase.Ended } };
+        input.PausedMode();
         Input.Clear();
         input.movedHorizontally -= record;
-        Assert.Equal(new[] { -1, 1 }, moves);
+        Assert.Equal(new[] { -1, 1, 1 }, moves);
     }
 
     [Fact]
@@ -163,6 +188,37 @@ public class MenuRuleTests
     }
 
     [Fact]
+    public void The_new_unlocks_popup_hides_the_arrows_for_one_recipe_and_shows_them_again_for_several()
+    {
+        scene.UseRecipes("brown_burger,none,0,150,AND,0,Patty,Cheese\nsweet_burger,none,900,50,AND,0,Cheese\n");
+        RecipesUnlock popup = SceneFixture.Find<RecipesUnlock>("Recipes");
+        Button left = SceneFixture.Find<Button>("Recipes/btn_left");
+        RecipeBook.Instance.justUnlocked.Add(RecipeBook.Instance.Recipes[1]);
+        popup.EnterNewUnlocks();
+        Assert.False(left.gameObject.activeSelf);
+
+        RecipeBook.Instance.justUnlocked.AddRange(RecipeBook.Instance.Recipes);
+        popup.EnterNewUnlocks();
+        Assert.True(left.gameObject.activeSelf && left.enabled);
+        Assert.True(left.GetComponent<Image>().enabled);
+        popup.HandlePlayButton();
+        scene.NewRound();
+    }
+
+    [Fact]
+    public void The_sound_test_object_plays_its_event_on_s_beside_the_game_s_own_sound_table()
+    {
+        GameObject holder = new GameObject("gamesound");
+        AudioSource source = holder.AddComponent<AudioSource>();
+        holder.AddComponent<gamesound>();
+        Input.keysDown.Add(KeyCode.S);
+        SceneFixture.Frames(1);
+        Assert.True(source.isPlaying);
+        Assert.Equal("e1", source.clip.name);
+        Object.Destroy(holder);
+    }
+
+    [Fact]
     public void The_sound_manager_recycles_finished_sources_and_mutes_pauses_and_resumes_its_music()
     {
         GameObject holder = new GameObject("sound");
@@ -187,6 +243,8 @@ public class MenuRuleTests
 
         sound.PlayMusic(SoundEventId.MAIN_MENU);
         sound.Pause();
+        Assert.False(music.isPlaying);
+        sound.PlayMusic(SoundEventId.MAIN_MENU);
         Assert.False(music.isPlaying);
         sound.Resume();
         Assert.True(music.isPlaying);

@@ -5,10 +5,10 @@ using Xunit;
 public class ParsingTests
 {
     [Fact]
-    public void Patterns_own_the_rows_above_their_header_and_skip_the_first_two_lines()
+    public void Patterns_own_the_rows_above_their_header_skip_empty_lines_and_the_first_two_lines()
     {
         PatternGenerator generator = new PatternGenerator();
-        generator.ParsePatternsCsv("Pattern,9,never,0\nPattern,9,read,0\n0.5,Patty_Good,,Fireworks1_Bad\n1,,Cheese_Good,\nPattern,100,a,1\n0.2,Bread_Good,,\nPattern,0,b,1\n");
+        generator.ParsePatternsCsv("Pattern,9,never,0\nPattern,9,read,0\n0.5,Patty_Good,,Fireworks1_Bad\n\n1,,Cheese_Good,\nPattern,100,a,1\n\n0.2,Bread_Good,,\nPattern,0,b,1\n");
 
         List<List<Pattern>> lists = generator.GetPatternsLists();
         Assert.Equal(2, lists.Count);
