@@ -31,7 +31,7 @@ public abstract class Achievement
 	{
 		get
 		{
-			return (float)count / (float)definition.targetCount * 100.0f;
+			return (float)count / definition.targetCount * 100.0f;
 		}
 		set
 		{

@@ -20,7 +20,7 @@ public class AnimatedPopup : MonoBehaviour {
         Init();
 		// The cast requires the subclass to implement UILanguageChangedListener; otherwise it
 		// throws.
-		UI.AddLanguageChangedListener((UILanguageChangedListener)(object)this);
+		UI.AddLanguageChangedListener((UILanguageChangedListener)this);
 	}
 
 	protected void PlayAnimation(string animationName) {

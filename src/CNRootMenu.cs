@@ -123,7 +123,7 @@ public class CNRootMenu : CNMenu, UILanguageChangedListener
 
 		// The web view is hidden behind no menu: the whole menu container is deactivated until
 		// ReenterFromWeb runs.
-		GameObject webView = Instantiate(webViewPrefab) as GameObject;
+		GameObject webView = Instantiate(webViewPrefab);
 		WebView webViewController = webView.GetComponent<WebView>();
 		webViewController.onBack = ReenterFromWeb;
 		webViewController.LoadCacheAndShow(url, anchor);

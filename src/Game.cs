@@ -97,9 +97,9 @@ public class Game : MonoBehaviour
     public HeightBonus[] heightBonusConfig;
 
     /// <summary>
-    /// One slot per ScoreSource value, so the enum must stay within four entries.
+    /// One slot per ScoreSource value before Count.
     /// </summary>
-    private int[] scoreBySource = new int[4];
+    private int[] scoreBySource = new int[(int)ScoreSource.Count];
 
     public float topBunSpeedFactor = 3.0f;
 
@@ -578,7 +578,7 @@ public class Game : MonoBehaviour
 
     private void CheckRecipesBonusScore()
     {
-        int score = (int)character.stack.items.Count;
+        int score = character.stack.items.Count;
         string recipeName;
         float factor = 1.0f;
         burgerClosedBonus.text = string.Empty;

@@ -29,7 +29,7 @@ public class GameObjectPool
 
 		for (int i = 0; i < amount; i++) 
 		{
-			objects[i] = (GameObject) GameObject.Instantiate (prefab);
+			objects[i] = GameObject.Instantiate (prefab);
 			objects[i].AddComponent<Poolable>().pool = this;
 			objects[i].SetActive (false);
 		}

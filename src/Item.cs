@@ -180,13 +180,10 @@ public class Item : MonoBehaviour
 			// During a combo, speed grows by 1/50 of the top speed each frame, not each second.
 			// Example: itemSpeed 10 and comboAddSpeed 5 give a top of 15 and steps of 0.3, so the
 			// top is reached after 17 frames.
-			float value = topSpeed / 50;
-			
-			speed += value;
+			speed += topSpeed / 50;
 			speed = speed > topSpeed ? topSpeed : speed;
 			
 		} else {
-			speed = game.hamburguerValues.itemSpeed;
 			speed = Game.GetInstance ().hamburguerValues.itemSpeed;
 		}
 		

@@ -120,8 +120,7 @@ public class LosePopup : AnimatedPopup, UILanguageChangedListener {
         if (toMainMenu)
             BackToMainMenu();
         else {
-            var game = Game.GetInstance();
-            game.ResetPositions();
+            Game.GetInstance().ResetPositions();
         }
     }
 }

@@ -97,7 +97,7 @@ public class MainMenu : AnimatedPopup, UILanguageChangedListener {
 	}
 
 	private void ShowIntro() {
-		var intro = (GameObject)Instantiate(introPrefab);
+		var intro = Instantiate(introPrefab);
         intro.name = GameObjectName.INTRO;
 		gameObject.SetActive(false);
 	}
@@ -156,7 +156,7 @@ public class MainMenu : AnimatedPopup, UILanguageChangedListener {
     }
 
 	private void ShowPrivacyPolicy() {
-		var webView = (GameObject)Instantiate(webViewPrefab);
+		var webView = Instantiate(webViewPrefab);
         var webViewScript = webView.GetComponent<WebView>();
         // The web view calls back with itself, so the menu can destroy it and come back.
         webViewScript.onBack = ReenterFromView;

@@ -21,9 +21,7 @@ public static class PlayerPrefsX
 			return new string[0];
 		}
 
-		string[] result = stringList.Split (new char[] { ',' });
-
-		return result;
+		return stringList.Split (new char[] { ',' });
 	}
 
 	public static void SetBool(string key, bool value)

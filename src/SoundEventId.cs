@@ -27,7 +27,6 @@ public class SoundEventId
 	{
 		char variant = item.name[ item.name.Length - 1 ];
 		string eventName = "firecracker" + variant.ToString() + "_explosion";
-		int id = eventName.GetHashCode();
-		return id;
+		return eventName.GetHashCode();
 	}
 }

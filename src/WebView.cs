@@ -84,7 +84,6 @@ public class WebView : MonoBehaviour {
         // With an empty anchor the URL is returned unchanged, with no trailing "#".
         if(anchor.Length > 0) {
             StringBuilder sb = new StringBuilder();
-            sb.Clear();
             sb.Append(baseUrl).Append("#").Append(anchor);
             return sb.ToString();
         }
