@@ -47,8 +47,8 @@ public class Character : MonoBehaviour
     void Awake()
     {
         transform = base.transform;
-        Transform trayGameObject = transform.Find("root").Find("tray");
-        stack = trayGameObject.GetComponentInChildren<Stack>();
+        Transform tray = transform.Find("root").Find("tray");
+        stack = tray.GetComponentInChildren<Stack>();
         startingPos = newPos = transform.position;
     }
 

@@ -236,13 +236,13 @@ public class Game : MonoBehaviour
     /// <summary>
     /// Column 0 is left, 1 centre; any other value gives the right position.
     /// </summary>
-    public Vector3 GetPositionFor(int locker)
+    public Vector3 GetPositionFor(int column)
     {
-        if (locker == 0)
+        if (column == 0)
         {
             return leftPosition;
         }
-        else if (locker == 1)
+        else if (column == 1)
         {
             return centerPosition;
         }
@@ -578,7 +578,7 @@ public class Game : MonoBehaviour
 
     private void CheckRecipesBonusScore()
     {
-        int score = character.stack.items.Count;
+        int stackHeight = character.stack.items.Count;
         string recipeName;
         float factor = 1.0f;
         burgerClosedBonus.text = string.Empty;
@@ -588,7 +588,7 @@ public class Game : MonoBehaviour
         // text is shown.
         for (int i = heightBonusConfig.Length - 1; i >= 0; --i)
         {
-            if (score < heightBonusConfig[i].height)
+            if (stackHeight < heightBonusConfig[i].height)
             {
                 continue;
             }
@@ -627,7 +627,7 @@ public class Game : MonoBehaviour
             }
 
             // A recipe only counts when every item on the stack belongs to it.
-            if (count == score)
+            if (count == stackHeight)
             {
                 greaterRecipeMaked = recipe;
             }

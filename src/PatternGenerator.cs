@@ -32,8 +32,6 @@ public class PatternGenerator {
 				}
 				
 				patternsByDifficulty[createdPattern.difficulty].Add (createdPattern);
-			} else if (patternsLines[i].Length == 0) {
-				--i;
 			} else {
 				--i;
 			}
@@ -96,10 +94,10 @@ public class PatternGenerator {
 	/// </summary>
 	public Pattern GetPatternByDificult () {
 		int dif = Game.GetInstance ().difficulty;
-		bool were = false;
+		bool found = false;
 		Pattern returnedPattern = new Pattern ();	
 		
-		while (!were) {
+		while (!found) {
 			int rnd = UnityEngine.Random.Range (0, patternsByDifficulty [dif].Count);
 			
 			if (patternsByDifficulty[dif][rnd].unlockScore <= Game.GetInstance ().sessionBestScore) {
@@ -107,7 +105,7 @@ public class PatternGenerator {
 			}
 			
 			if (!patternsByDifficulty[dif][rnd].locked) {
-				were = true;
+				found = true;
 				returnedPattern = patternsByDifficulty[dif][rnd];
 			}
 		}

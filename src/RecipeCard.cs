@@ -45,8 +45,8 @@ public class RecipeCard : MonoBehaviour, UILanguageChangedListener {
         }
         var animator = GetComponent<Animator>();
         animator.speed = 2.0f;
-        // The animator is rebound so the slide replays from the start; content is presumably
-        // refreshed by an animation event.
+        // The animator is rebound so the slide replays from the start; the slide's animation event
+        // refreshes the content.
         animator.Rebind();
         if (direction == 1) {
             animator.Play("recipe_left");

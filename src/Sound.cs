@@ -84,14 +84,14 @@ public class Sound {
         return new SoundClip() { audioClip = Resources.Load("Sounds/"+values[5]) as AudioClip, chances = int.Parse(values[6]) };
     }
 
-    public static SoundEvent GetAudioClip(string id) {
-        return GetAudioClip(id.GetHashCode());
+    public static SoundEvent GetSoundEvent(string id) {
+        return GetSoundEvent(id.GetHashCode());
     }
 
     /// <summary>
     /// Returns null for unknown ids; PlayEvent would then fail on the null event.
     /// </summary>
-    public static SoundEvent GetAudioClip(int hash) {
+    public static SoundEvent GetSoundEvent(int hash) {
         if(!soundEvents.ContainsKey(hash))
             return null;
 

@@ -54,17 +54,17 @@ public class SoundManager : MonoBehaviour {
     }
 
     public void PlayMusic(int musicEventId) {
-        var clip = Sound.GetAudioClip(musicEventId);
-        if (clip != null) {
+        var musicEvent = Sound.GetSoundEvent(musicEventId);
+        if (musicEvent != null) {
             // Requesting the track that is already recorded as current does nothing, so a running
             // track is not restarted.
             if (lastMusicId == musicEventId)
                 return;
             if (music.isPlaying)
                 music.Stop();
-            music.SetEvent(clip);
+            music.SetEvent(musicEvent);
             lastMusicId = musicEventId;
-            // While muted the clip is still assigned, so Unmute can start it later with Play.
+            // While muted the event is still assigned, so Unmute can start it later with Play.
             if (!mute)
                 music.Play();
         }
@@ -81,7 +81,7 @@ public class SoundManager : MonoBehaviour {
     public void PlayEvent(int soundId) {
         if (mute)
             return;
-        var sEvent = Sound.GetAudioClip(soundId);
+        var sEvent = Sound.GetSoundEvent(soundId);
         if (sEvent != null) {
             PlayEvent(sEvent);
         }
@@ -108,7 +108,7 @@ public class SoundManager : MonoBehaviour {
     public void StopEvent(int soundId) {
         if (mute)
             return;
-        var sEvent = Sound.GetAudioClip(soundId);
+        var sEvent = Sound.GetSoundEvent(soundId);
         if (sEvent != null) {
             StopEvent(sEvent);
         }

@@ -14,10 +14,10 @@ public class SplashVideos : MonoBehaviour {
 	float yieldTime = 0.05f;
 	
 	void Start () {
-		StartCoroutine (DoYourStuff());
+		StartCoroutine (PlayMovies());
 	}
 	
-	IEnumerator DoYourStuff (){
+	IEnumerator PlayMovies (){
 		
 		// A missing SoundManager counts as muted, so both toggles are skipped. Otherwise sound
 		// that was on is turned off for the videos and back on afterwards.

@@ -14,7 +14,7 @@ public class gamesound : MonoBehaviour {
 
     void Update() {
         if(Input.GetKeyDown(KeyCode.S)) {
-            aS.PlayEvent(Sound.GetAudioClip("e1"));
+            aS.PlayEvent(Sound.GetSoundEvent("e1"));
         }
     }
 
