@@ -362,7 +362,7 @@ public class Game : MonoBehaviour
             UpdateLimitBarPos(stackCurrentMaxItems + 1);
         }
         limit.GetComponent<Animator>().Play("burger_feedback_idle");
-        hud.IncrementBurgerCount(hamburgerQty);
+        hud.ShowBurgerCount(hamburgerQty);
         // Must run before Stack clears items, since the bonus is based on the stacked count.
         CheckRecipesBonusScore();
         AchievementTracker.TrackBurgerCompletedInRow(hamburgerQty);
@@ -373,7 +373,7 @@ public class Game : MonoBehaviour
     {
         scoreBySource[(int)source] += amount;
         currentScore += amount;
-        hud.IncrementScore(currentScore);
+        hud.ShowScore(currentScore);
         AchievementTracker.TrackScore(amount);
         // Recipe unlocks are checked against the running score, so one can unlock in the middle of
         // a round.

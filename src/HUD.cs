@@ -17,9 +17,9 @@ public class HUD : MonoBehaviour {
 
     public void Show() {
         gameObject.SetActive(true);
-        // Resets both fields to zero; the names suggest adding, but the value is shown as given.
-        IncrementScore(0);
-        IncrementBurgerCount(0);
+        // Resets both fields to zero.
+        ShowScore(0);
+        ShowBurgerCount(0);
         GetComponent<Animator>().Play("HudIn");
         // Update(0) applies the first animation frame now, so the HUD does not show one frame in
         // its old state.
@@ -34,11 +34,11 @@ public class HUD : MonoBehaviour {
         HideComboBar();
     }
 
-	public void IncrementScore(int score) {
+	public void ShowScore(int score) {
         scoreField.text = score.ToString();
 	}
 
-    public void IncrementBurgerCount(int burgerCount) {
+    public void ShowBurgerCount(int burgerCount) {
         burgerCountField.text = Locale.GetString(LocaleIds.xcounter, burgerCount);
     }
 

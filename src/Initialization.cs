@@ -85,7 +85,7 @@ public class Initialization: MonoBehaviour {
 
 	#endregion
 	
-	#region Initalization handlers
+	#region Initialization handlers
 	public void HandleRecipesFileLoad(WWW www, bool timeOut) {
 		recipesConfigLoaded = true;
 		HandlePatternGeneratorFileLoad(www, RecipeBook.Instance.ParseRecipesCsv, recipeFile, timeOut);
